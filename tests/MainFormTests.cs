@@ -38,16 +38,14 @@ public class MainFormTests {
 
 	[Fact]
 	public void StartWithoutTheGenomeOrWithABadLineCloses() {
-		MainForm form = null;
 		// Under Mono, Show throws once the form has closed itself in Load.
-		List<string> said = Answer(() => { try { form = Start(null); } catch (NullReferenceException) { } }, Press("Cancel"), Press("OK"));
+		List<string> said = Answer(() => { try { Start(null); } catch (NullReferenceException) { } }, Press("Cancel"), Press("OK"));
 		Assert.Equal(new[] { "Open", "The default genome file must be selected. Exiting application." }, said);
-		Assert.True(form == null || form.IsDisposed);
+		Assert.Empty(Application.OpenForms.OfType<MainForm>());
 
-		form = null;
-		said = Answer(() => { try { form = Start("node 1 1 1 1 RaySensor one 2 3 4 5 6\n"); } catch (NullReferenceException) { } }, Press("OK"));
+		said = Answer(() => { try { Start("node 1 1 1 1 RaySensor one 2 3 4 5 6\n"); } catch (NullReferenceException) { } }, Press("OK"));
 		Assert.Empty(said);
-		Assert.True(form == null || form.IsDisposed);
+		Assert.Empty(Application.OpenForms.OfType<MainForm>());
 		Assert.Contains("LoadCurrentSensors", File.ReadAllText("NeroSensorConfigError.txt"));
 	}
 
