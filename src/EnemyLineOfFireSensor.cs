@@ -4,7 +4,7 @@ namespace NeroSensorConfig
 {
     /// <summary>
     /// One sensor line with two bound angles, two ray angles, an enemy radius and a radius; angles
-    /// are kept in 0..360 and the radius in 0..500 by the base helpers.
+    /// are kept in 0..360 and both radii in 0..500 by the base helpers.
     /// </summary>
     public class EnemyLineOfFireSensor : NeroSensor
     {
@@ -81,9 +81,7 @@ namespace NeroSensorConfig
             }
             set
             {
-                // Enemyradius goes through the angle helper, not the radius one, so 400 is stored
-                // as 40 instead of being capped at 400.
-                enemyradius = NormilizeBound(value);
+                enemyradius = NormilizeRadius(value);
             }
         }
         public int Radius

@@ -96,9 +96,7 @@ namespace NeroSensorConfig
             }
             set
             {
-                // As in EnemyLineOfFireSensor, Enemyradius wraps like an angle instead of being
-                // clamped like a radius.
-                enemyradius = NormilizeBound(value);
+                enemyradius = NormilizeRadius(value);
             }
         }
         public int Radius
