@@ -690,6 +690,7 @@ namespace NeroSensorConfig {
 				listBox1.Items.RemoveAt(listBox1.SelectedIndex);
 				this.HideAllTextBoxes();
 				this.Invalidate();
+				hasChanged = true;
 			}
 		}
 
@@ -892,14 +893,12 @@ namespace NeroSensorConfig {
 						return;
 					} 
 					else {
-						SaveFile(openFileDialog1.FileName);
-						hasChanged = false;
+						if (SaveFile(openFileDialog1.FileName)) hasChanged = false;
 					} 
 				}
 			} 
 			else {
-				SaveFile(folderName + fileName);
-				hasChanged = false;
+				if (SaveFile(folderName + fileName)) hasChanged = false;
 			}
 		}
 		private void menuItem4_Click(object sender, System.EventArgs e) {
@@ -1120,8 +1119,9 @@ namespace NeroSensorConfig {
 		/// after an earlier match.
 		/// </summary>
 		private void LoadCurrentSensors(string fileName) {
+			StreamReader sr = null;
 			try {
-				StreamReader sr = new StreamReader(fileName);
+				sr = new StreamReader(fileName);
 				sensors.Clear();
 				string line = sr.ReadLine();
 				while (line != null) {
@@ -1211,13 +1211,13 @@ namespace NeroSensorConfig {
 					}
 					line = sr.ReadLine();
 				}
-				// The reader is closed only on success. The list and drawing are refreshed from
-				// the freshly loaded sensors.
+				// The list and drawing are refreshed from the freshly loaded sensors.
 				sr.Close();
 				sr = null;
 				this.RefreshSensorList();
 				this.Invalidate();
 			} catch (Exception ex) {
+				if (sr != null) sr.Close();
 				CETLog.WriteError("LoadCurrentSensors",ex.Message.ToString(),errorFile);
 				Close();
 			}
@@ -1235,9 +1235,10 @@ namespace NeroSensorConfig {
 		}
 		/// <summary>
 		/// Setting the box texts raises their TextChanged handlers, and those handlers write the
-		/// values back to this sensor.
+		/// values back to this sensor. That is no edit, so hasChanged is kept as it was.
 		/// </summary>
 		private void DisplaySensor(Sensor sensor) {
+			bool changed = hasChanged;
 			this.ShowTextBoxes(sensor.Type);
 			ticksBtwnNewVals.Text = sensor.TicksBtwnNewVals.ToString();
 			switch (sensor.Type) {
@@ -1276,6 +1277,7 @@ namespace NeroSensorConfig {
 					radius.Text = sensor.Radius.ToString();
 					break;
 			}
+			hasChanged = changed;
 		}
 
 		/// <summary>
@@ -1575,10 +1577,11 @@ namespace NeroSensorConfig {
 			return true;
 		}
 
-		//save to file
-		private void SaveFile(string fileName) {
+		//save to file; false when it failed, so the setup still counts as unsaved
+		private bool SaveFile(string fileName) {
+			StreamWriter sw = null;
 			try {
-				StreamWriter sw = new StreamWriter(fileName);
+				sw = new StreamWriter(fileName);
 				sw.WriteLine("/* Organism #1 Fitness: 0.000000 Time: 0*/");
 				sw.WriteLine("genomestart 0");
 				sw.WriteLine("trait 1 0.000000 0.000000 0.000000 0.000000 0.000000 0.000000 0.000000 0.000000 ");
@@ -1612,9 +1615,14 @@ namespace NeroSensorConfig {
 				sw.WriteLine("genomeend 0");
 				sw.Close();
 				MessageBox.Show(savedMessage);
+				return true;
 			} catch(Exception ex) {
 				CETLog.WriteError("SaveFile",ex.Message.ToString(),errorFile);
+				// Closing flushes what is left, which may fail as the write did; the file is
+				// released all the same.
+				if (sw != null) try { sw.Close(); } catch {}
 				Close();
+				return false;
 			}
 		}
 

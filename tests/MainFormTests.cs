@@ -115,6 +115,8 @@ public class MainFormTests {
 		Answer(Get<Button>(form, "delete").PerformClick, Press("Yes"));
 		Assert.Equal(StubOrder.Replace(" EnemyRadarSensor", ""), Listed(form));
 		Assert.Equal(StubOrder.Replace(" EnemyRadarSensor", ""), Types(form));
+		Assert.Equal(new[] { Unsaved }, Answer(Get<MenuItem>(form, "menuItem4").PerformClick, Press("No")));
+		Assert.False(form.IsDisposed);
 		form.Dispose();
 	}
 
@@ -157,7 +159,15 @@ public class MainFormTests {
 		form.Show();
 		Assert.Equal(StubOrder, Listed(form));
 		Assert.Equal(95, Sensor(form, 0).Radius);
-		form.Dispose();
+
+		// A save that fails leaves the setup unsaved: the close it asks for, and Exit, still ask.
+		Select(form, 0);
+		Get<TextBox>(form, "radius").Text = "96";
+		using (new FileStream(GenomePath, FileMode.Open, FileAccess.Read, FileShare.None))
+			Assert.Equal(new[] { Unsaved }, Answer(Get<MenuItem>(form, "menuItem3").PerformClick, Press("No")));
+		Assert.Contains("SaveFile", File.ReadAllText("NeroSensorConfigError.txt"));
+		Assert.Equal(new[] { Unsaved }, Answer(Get<MenuItem>(form, "menuItem4").PerformClick, Press("Yes")));
+		Assert.True(form.IsDisposed);
 	}
 
 	[Fact]
