@@ -43,11 +43,10 @@ namespace NeroSensorConfig {
 		const int NeroDrawWidth = 7;
 		const int NeroDrawHeight = 7;
 		/// <summary>
-		/// The drawing is centred on this pair. GetDrawingRect uses DrawCentery as the x coordinate
-		/// and DrawCenterx as the y coordinate.
+		/// The drawing is centred on this pair.
 		/// </summary>
-		const int DrawCenterx = 260;
-		const int DrawCentery = 620;
+		const int DrawCenterx = 620;
+		const int DrawCentery = 260;
 
 		private System.Windows.Forms.ListBox listBox1;
 		private System.Windows.Forms.Label label1;
@@ -1074,7 +1073,7 @@ namespace NeroSensorConfig {
 		/// gives (470, 110, 300, 300).
 		/// </summary>
 		private Rectangle GetDrawingRect(int inRadius) {
-			return new Rectangle(DrawCentery - inRadius/2 , DrawCenterx - inRadius/2 , inRadius, inRadius);
+			return new Rectangle(DrawCenterx - inRadius/2 , DrawCentery - inRadius/2 , inRadius, inRadius);
 		}
 		
 		/// <summary>
