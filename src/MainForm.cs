@@ -33,8 +33,8 @@ namespace NeroSensorConfig {
 		Pen targettingRaySensorPen = new Pen(Brushes.Chartreuse,  1);
 
         /// <summary>
-        /// The save path is folderName + fileName, relative to the working directory. Menu and load
-        /// code also repeat this name as a literal.
+        /// The genome's path is folderName + fileName, relative to the working directory. The open
+        /// dialogs' filters and the messages also name the file as a literal.
         /// </summary>
         private const string fileName = "21in5out.gnm";
 		private const string folderName = @"nero\data\neat\";
@@ -1083,7 +1083,7 @@ namespace NeroSensorConfig {
 		/// </summary>
 		private void LoadCurrentSensors() {
 			try {
-				if (!File.Exists(@"nero\data\neat\21in5out.gnm") ) {		
+				if (!File.Exists(folderName + fileName) ) {		
 					openFileDialog1.Filter = ("Default Nero Team genome |21in5out.gnm");  
 					openFileDialog1.InitialDirectory = folderName;
 					if(openFileDialog1.ShowDialog()==DialogResult.OK) {
@@ -1101,7 +1101,7 @@ namespace NeroSensorConfig {
 					}
 				}
 				else {
-					LoadCurrentSensors(@"nero\data\neat\21in5out.gnm");
+					LoadCurrentSensors(folderName + fileName);
 					hasChanged = false;
 				}
 			}
