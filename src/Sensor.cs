@@ -352,11 +352,7 @@ namespace NeroSensorConfig
         /// </summary>
         public int CompareTo(Object obj)
         {
-            int comparedTo = type.CompareTo(((Sensor)obj).Type);
-            if (comparedTo != 0)
-                return comparedTo;
-            else
-                return 0;
+            return type.CompareTo(((Sensor)obj).Type);
         }
     }
 }
