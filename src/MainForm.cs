@@ -1023,11 +1023,6 @@ namespace NeroSensorConfig {
 		/// Friend radar has no bounds here, so it is drawn as a full circle of its radius.
 		/// </summary>
 		private void DrawFriendRadarSensor(Graphics g, Sensor sensor, bool selected) {
-			int left = sensor.Leftbound;
-			int right = sensor.Rightbound;
-			while (left < right) {
-				left += 360;
-			}
 			if (!selected) g.DrawEllipse(friendRadarSensorPen, GetDrawingRect(sensor.Radius));
 			else g.DrawEllipse(selectedPen, GetDrawingRect(sensor.Radius));
 		}
@@ -1036,26 +1031,15 @@ namespace NeroSensorConfig {
 		/// a thin line in the ray's direction.
 		/// </summary>
 		private void DrawRaySensor(Graphics g, Sensor sensor, bool selected) {
-			int left = sensor.Leftbound;
-			int right = sensor.Rightbound;
-			while (left < right) {
-				left += 360;
-			}
 			if (!selected) g.DrawPie(raySensorPen, GetDrawingRect(sensor.Radius), -sensor.Yaw, 1);
 			else g.DrawPie(selectedPen, GetDrawingRect(sensor.Radius), -sensor.Yaw, 1);
 		}
 		private void DrawTargettingRaySensor(Graphics g, Sensor sensor, bool selected) {
-			int left = sensor.Leftbound;
-			int right = sensor.Rightbound;
-			while (left < right) {
-				left += 360;
-			}
 			if (!selected) g.DrawPie(targettingRaySensorPen, GetDrawingRect(sensor.Radius), -sensor.Yaw, 1);
 			else g.DrawPie(selectedPen, GetDrawingRect(sensor.Radius), -sensor.Yaw, 1);
 		}
 		private float GetStartAngle(Sensor sensor) {
-			int startAngle = -sensor.Leftbound;
-			return startAngle;
+			return -sensor.Leftbound;
 		}
 		/// <summary>
 		/// Example: Leftbound 180 and Rightbound 102 give a sweep of 78. Leftbound 78 and
@@ -1106,7 +1090,7 @@ namespace NeroSensorConfig {
 				}
 			}
 			catch (Exception ex) {
-				CETLog.WriteError("LoadCurrentSensors",ex.Message.ToString(),errorFile);
+				CETLog.WriteError("LoadCurrentSensors",ex.Message,errorFile);
 				Close();
 			}
 		}
@@ -1217,7 +1201,7 @@ namespace NeroSensorConfig {
 				this.Invalidate();
 			} catch (Exception ex) {
 				if (sr != null) sr.Close();
-				CETLog.WriteError("LoadCurrentSensors",ex.Message.ToString(),errorFile);
+				CETLog.WriteError("LoadCurrentSensors",ex.Message,errorFile);
 				Close();
 			}
 		}
@@ -1616,7 +1600,7 @@ namespace NeroSensorConfig {
 				MessageBox.Show(savedMessage);
 				return true;
 			} catch(Exception ex) {
-				CETLog.WriteError("SaveFile",ex.Message.ToString(),errorFile);
+				CETLog.WriteError("SaveFile",ex.Message,errorFile);
 				// Closing flushes what is left, which may fail as the write did; the file is
 				// released all the same.
 				if (sw != null) try { sw.Close(); } catch {}
